@@ -166,17 +166,15 @@ namespace MinecraftSkinViewer
 		private static int languageIndex = 0;
 
 		/// <summary>
-		/// Finds the first column whose row 0 lists the two-letter prefix of the UI culture name,
+		/// Finds the first column whose row 0 lists the two-letter language code of the UI culture,
 		/// for example "nb-NO" gives "nb", which matches column 3 ("no nb nn"). The search stops at
 		/// the first match, so a code repeated in two columns always resolves to the earlier one.
 		/// </summary>
 		static Strings()
 		{
-			// Substring(0, 2) throws when the culture name is shorter than two characters, such as
-			// the invariant culture's empty name. Since this runs in a static constructor, that
-			// would surface as a TypeInitializationException on the first use of any property.
-			// ToLower follows the current culture's casing rules.
-			string culture = CultureInfo.CurrentUICulture.Name.Substring(0, 2).ToLower();
+			// The two-letter language code is never empty; the invariant culture's "iv" matches no
+			// column, so it falls back to English. ToLower follows the current culture's casing rules.
+			string culture = CultureInfo.CurrentUICulture.TwoLetterISOLanguageName.ToLower();
 			// GetLength(1) is the number of columns, that is, of languages, not of texts.
 			for (int i = 0; i < stringMatrix.GetLength(1); i++)
 			{
@@ -186,7 +184,7 @@ namespace MinecraftSkinViewer
 				string[] langs = stringMatrix[0, i].Split(' ');
 				for (int j = 0; j < langs.Length; j++)
 				{
-					// Only the two-letter prefix is compared, so regional variants share one
+					// Only the language code is compared, so regional variants share one
 					// column, for example "pt-BR" and "pt-PT" both select column 10.
 					if (culture.Equals(langs[j]))
 					{
