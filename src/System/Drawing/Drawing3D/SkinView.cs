@@ -85,16 +85,17 @@ namespace System.Drawing.Drawing3D
             get { return skin; }
             set
             {
-                skin = value;
-                texels = null;
+                Color[,] read = null;
                 if (value != null)
                 {
                     int scale = Math.Max(1, value.Width / 64);
-                    texels = new Color[64, 32];
+                    read = new Color[64, 32];
                     for (int x = 0; x < 64; x++)
                         for (int y = 0; y < 32; y++)
-                            texels[x, y] = value.GetPixel(x * scale, y * scale);
+                            read[x, y] = value.GetPixel(x * scale, y * scale);
                 }
+                skin = value;
+                texels = read;
                 Invalidate();
             }
         }
