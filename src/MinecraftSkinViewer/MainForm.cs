@@ -28,6 +28,19 @@ namespace MinecraftSkinViewer
 
             fileBox.KeyDown += (s, e) => { if (e.KeyCode == Keys.Enter) LoadFile(fileBox.Text); };
             AddToolbar(container.TopToolStripPanel, Strings.SkinFile, new ToolStripLabel(Strings.File), fileBox, new ToolStripButton(Strings.Browse, null, (s, e) => Browse()));
+            var userBar = new UserSkinBar();
+            userBar.SkinLoaded += (s, e) =>
+            {
+                try
+                {
+                    ShowSkin(e.Data, e.Username);
+                }
+                catch (Exception ex)
+                {
+                    MessageBox.Show(this, ex.Message, Strings.UserSkin, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                }
+            };
+            container.TopToolStripPanel.Controls.Add(userBar);
             positionBar = AddToolbar(container.BottomToolStripPanel, Strings.Positions, Buttons<Positions>(SetPosition, Resources.DefaultPositionIcon, Strings.Default, Resources.OutstretchedPositionIcon, Strings.Outstretched,
                 Resources.WalkingPositionIcon, Strings.Walking, Resources.RunningPositionIcon, Strings.Running, Resources.SittingPositionIcon, Strings.Sitting, Resources.ZombiePositionIcon, Strings.Zombie));
             backgroundBar = AddToolbar(container.BottomToolStripPanel, Strings.Backgrounds, Buttons<Backgrounds>(SetBackground, Resources.LightStoneIcon, Strings.LightStone, Resources.DarkStoneIcon, Strings.DarkStone,
@@ -45,6 +58,11 @@ namespace MinecraftSkinViewer
         /// Bytes of the skin shown, as they were read.
         /// </summary>
         public byte[] SkinData { get; private set; }
+
+        /// <summary>
+        /// Name of the player whose skin is shown; null for a skin from a file.
+        /// </summary>
+        public string Username { get; private set; }
 
         protected override void OnShown(EventArgs e)
         {
@@ -120,7 +138,7 @@ namespace MinecraftSkinViewer
         {
             try
             {
-                ShowSkin(File.ReadAllBytes(path));
+                ShowSkin(File.ReadAllBytes(path), null);
                 fileBox.Text = path;
             }
             catch (Exception ex)
@@ -129,10 +147,11 @@ namespace MinecraftSkinViewer
             }
         }
 
-        private void ShowSkin(byte[] data)
+        private void ShowSkin(byte[] data, string username)
         {
             View.Skin = new Bitmap(new MemoryStream(data));
             SkinData = data;
+            Username = username;
         }
     }
 }

@@ -8,6 +8,8 @@ using System.Windows.Forms;
 using MinecraftSkinViewer;
 using Xunit;
 
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace MinecraftSkinViewer.Tests
 {
     public class ViewerTests : IDisposable
@@ -53,12 +55,12 @@ namespace MinecraftSkinViewer.Tests
             }
         }
 
-        static ToolStripItem Item(Control parent, string text)
+        internal static ToolStripItem Item(Control parent, string text)
         {
             return Item(parent, i => i.Text == text);
         }
 
-        static ToolStripItem Item(Control parent, Func<ToolStripItem, bool> match)
+        internal static ToolStripItem Item(Control parent, Func<ToolStripItem, bool> match)
         {
             foreach (Control control in parent.Controls)
             {
@@ -69,12 +71,12 @@ namespace MinecraftSkinViewer.Tests
             return null;
         }
 
-        static void Raise(Control control, string method, EventArgs e)
+        internal static void Raise(Control control, string method, EventArgs e)
         {
             typeof(Control).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { e });
         }
 
-        static void Wait(int milliseconds)
+        internal static void Wait(int milliseconds)
         {
             var end = DateTime.Now.AddMilliseconds(milliseconds);
             while (DateTime.Now < end)
