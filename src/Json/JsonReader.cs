@@ -22,17 +22,10 @@ namespace Json
 
         public static T Read<T>(string text)
         {
-            var reader = new JsonReader(text);
-            object value = reader.ReadValue(typeof(T));
-            reader.SkipSpace();
-            if (reader.position < text.Length)
-                throw reader.Error();
-            return (T)value;
+            return (T)new JsonReader(text).ReadValue(typeof(T));
         }
 
-        /// <summary>
-        /// Reads one value as the given type; a null type reads it and returns what it found.
-        /// </summary>
+        // Reads one value as the given type; a null type reads it and returns what it found.
         private object ReadValue(Type type)
         {
             SkipSpace();
@@ -123,9 +116,7 @@ namespace Json
                 position++;
         }
 
-        /// <summary>
-        /// Steps over c, and the space before it, when it comes next.
-        /// </summary>
+        // Steps over c, and the space before it, when it comes next.
         private bool Next(char c)
         {
             SkipSpace();

@@ -12,37 +12,18 @@ namespace System.Drawing.Drawing3D
     /// </summary>
     public class SkinView : Control
     {
-        /// <summary>
-        /// One box of the figure: texture origin and size in texels (64x32 layout), joint, box
-        /// corner relative to the joint, how far it is grown on each side, and its effects.
-        /// </summary>
-        private class Part
+        // One row per box, head, hat, body, right arm, left arm, right leg, left leg, the figure
+        // facing -Z: texture origin and size in texels (64x32 layout), joint, box corner from the
+        // joint, growth on each side, and the box's Effects (the left limbs mirror the right ones).
+        private static readonly float[][] parts =
         {
-            public int U, V, W, H, D;
-            public Vector3 Joint, Corner;
-            public float Grow;
-            public Effects Effects;
-
-            public Part(int u, int v, int w, int h, int d, float x, float y, float cx, float cy, float cz, float grow, Effects effects)
-            {
-                U = u; V = v; W = w; H = h; D = d;
-                Joint = new Vector3(x, y - 16, 0);
-                Corner = new Vector3(cx, cy, cz);
-                Grow = grow;
-                Effects = effects;
-            }
-        }
-
-        // Head, hat, body, right arm, left arm, right leg, left leg; the figure faces -Z.
-        private static readonly Part[] parts =
-        {
-            new Part(0, 0, 8, 8, 8, 0, 24, -4, 0, -4, 0, Effects.None),
-            new Part(32, 0, 8, 8, 8, 0, 24, -4, 0, -4, 0.5f, Effects.None),
-            new Part(16, 16, 8, 12, 4, 0, 12, -4, 0, -2, 0, Effects.None),
-            new Part(40, 16, 4, 12, 4, -6, 22, -2, -10, -2, 0, Effects.None),
-            new Part(40, 16, 4, 12, 4, 6, 22, -2, -10, -2, 0, Effects.FlipHorizontally),
-            new Part(0, 16, 4, 12, 4, -2, 12, -2, -12, -2, 0, Effects.None),
-            new Part(0, 16, 4, 12, 4, 2, 12, -2, -12, -2, 0, Effects.FlipHorizontally)
+            new float[] { 0, 0, 8, 8, 8, 0, 24, -4, 0, -4, 0, 0 },
+            new float[] { 32, 0, 8, 8, 8, 0, 24, -4, 0, -4, 0.5f, 0 },
+            new float[] { 16, 16, 8, 12, 4, 0, 12, -4, 0, -2, 0, 0 },
+            new float[] { 40, 16, 4, 12, 4, -6, 22, -2, -10, -2, 0, 0 },
+            new float[] { 40, 16, 4, 12, 4, 6, 22, -2, -10, -2, 0, (float)Effects.FlipHorizontally },
+            new float[] { 0, 16, 4, 12, 4, -2, 12, -2, -12, -2, 0, 0 },
+            new float[] { 0, 16, 4, 12, 4, 2, 12, -2, -12, -2, 0, (float)Effects.FlipHorizontally }
         };
 
         // Degrees about X (forward) and Z (sideways) of the two arms and two legs, per position.
@@ -56,6 +37,10 @@ namespace System.Drawing.Drawing3D
             new float[] { 90, 0, 90, 0, 0, 0, 0, 0 }
         };
 
+        // Top and bottom colours of DaySky, NightSky and Sunset.
+        private static readonly Color[] skies = { Color.FromArgb(90, 150, 255), Color.FromArgb(200, 230, 255), Color.FromArgb(5, 5, 30), Color.FromArgb(30, 40, 90),
+            Color.FromArgb(70, 60, 140), Color.FromArgb(255, 140, 60) };
+
         private const float CameraDistance = 100;
 
         private readonly Timer timer = new Timer { Interval = 40 };
@@ -66,6 +51,7 @@ namespace System.Drawing.Drawing3D
         private Bitmap tile;
         private ProjectionTypes projection;
         private Point dragStart;
+        private readonly List<Tuple<float, PointF[], Color>> quads = new List<Tuple<float, PointF[], Color>>();
 
         public SkinView()
         {
@@ -112,14 +98,14 @@ namespace System.Drawing.Drawing3D
             set
             {
                 background = value;
-                tile = value == Backgrounds.LightStone ? Images.LightStone : value == Backgrounds.DarkStone ? Images.DarkStone : Images.Transparent;
+                tile = value == Backgrounds.LightStone ? Images.LightStone : value == Backgrounds.DarkStone ? Images.DarkStone : value == Backgrounds.Transparent ? Images.Transparent : null;
                 Invalidate();
             }
         }
 
         public BackgroundTypes BackgroundType
         {
-            get { return background == Backgrounds.DaySky || background == Backgrounds.NightSky || background == Backgrounds.Sunset ? BackgroundTypes.Gradient : BackgroundTypes.Texture; }
+            get { return tile == null ? BackgroundTypes.Gradient : BackgroundTypes.Texture; }
         }
 
         public ProjectionTypes Projection
@@ -128,20 +114,17 @@ namespace System.Drawing.Drawing3D
             set { projection = value; Invalidate(); }
         }
 
-        /// <summary>
-        /// Degrees about the vertical axis.
-        /// </summary>
+        // Degrees about the vertical and the horizontal axis, and degrees turned per animation step.
         public float Turn { get; set; }
-
-        /// <summary>
-        /// Degrees about the horizontal axis.
-        /// </summary>
         public float Tilt { get; set; }
+        public int Speed { get; set; }
 
         /// <summary>
-        /// Degrees turned per animation step.
+        /// Player's name for the name tag above the head; null for none.
         /// </summary>
-        public int Speed { get; set; }
+        public string Username { get; set; }
+
+        public bool ShowUsername { get; set; }
 
         public bool Animated
         {
@@ -170,6 +153,22 @@ namespace System.Drawing.Drawing3D
             PaintFigure(e.Graphics);
         }
 
+        /// <summary>
+        /// The view as shown, at its size; the Transparent background leaves the pixels around the
+        /// figure transparent.
+        /// </summary>
+        public Bitmap GetImage()
+        {
+            var image = new Bitmap(Width, Height);
+            using (Graphics g = Graphics.FromImage(image))
+            {
+                if (background != Backgrounds.Transparent)
+                    PaintBackground(g);
+                PaintFigure(g);
+            }
+            return image;
+        }
+
         private void PaintBackground(Graphics g)
         {
             if (BackgroundType == BackgroundTypes.Texture)
@@ -178,9 +177,8 @@ namespace System.Drawing.Drawing3D
                     g.FillRectangle(brush, ClientRectangle);
                 return;
             }
-            Color top = background == Backgrounds.DaySky ? Color.FromArgb(90, 150, 255) : background == Backgrounds.NightSky ? Color.FromArgb(5, 5, 30) : Color.FromArgb(70, 60, 140);
-            Color bottom = background == Backgrounds.DaySky ? Color.FromArgb(200, 230, 255) : background == Backgrounds.NightSky ? Color.FromArgb(30, 40, 90) : Color.FromArgb(255, 140, 60);
-            using (var brush = new LinearGradientBrush(new Rectangle(0, 0, Math.Max(1, Width), Math.Max(1, Height)), top, bottom, 90f))
+            int sky = 2 * (background - Backgrounds.DaySky);
+            using (var brush = new LinearGradientBrush(new Rectangle(0, 0, Math.Max(1, Width), Math.Max(1, Height)), skies[sky], skies[sky + 1], 90f))
                 g.FillRectangle(brush, ClientRectangle);
         }
 
@@ -188,45 +186,55 @@ namespace System.Drawing.Drawing3D
         {
             if (texels == null)
                 return;
-            var quads = new List<Tuple<float, PointF[], Color>>();
+            quads.Clear();
             Matrix4x4 view = Rotation(RotationOrders.YX, Turn, Tilt);
             float[] angles = limbAngles[(int)position];
             for (int p = 0; p < parts.Length; p++)
             {
-                Part part = parts[p];
-                bool mirrored = (part.Effects & Effects.FlipHorizontally) != 0;
+                float[] part = parts[p];
+                int u = (int)part[0], v = (int)part[1], w = (int)part[2], h = (int)part[3], d = (int)part[4];
+                float grow = part[10];
                 Matrix4x4 m = p < 3 ? Matrix4x4.Identity : Rotation(RotationOrders.XZ, angles[2 * p - 6], angles[2 * p - 5]);
-                if (mirrored)
+                if (((Effects)part[11] & Effects.FlipHorizontally) != 0)
                     m = Matrix4x4.CreateScale(-1, 1, 1) * m;
-                m = m * Matrix4x4.CreateTranslation(part.Joint) * view;
-                Vector3 x = new Vector3(1 + 2 * part.Grow / part.W, 0, 0);
-                Vector3 y = new Vector3(0, 1 + 2 * part.Grow / part.H, 0);
-                Vector3 z = new Vector3(0, 0, 1 + 2 * part.Grow / part.D);
-                Vector3 a = part.Corner - new Vector3(part.Grow);
-                int u = part.U, v = part.V, w = part.W, h = part.H, d = part.D;
-                AddFace(quads, m, mirrored, u + d, v + d, w, h, a + h * y, x, -y, Effects.None);
-                AddFace(quads, m, mirrored, u + 2 * d + w, v + d, w, h, a + w * x + h * y + d * z, -x, -y, Effects.None);
-                AddFace(quads, m, mirrored, u, v + d, d, h, a + h * y + d * z, -z, -y, Effects.None);
-                AddFace(quads, m, mirrored, u + d + w, v + d, d, h, a + w * x + h * y, z, -y, Effects.None);
-                AddFace(quads, m, mirrored, u + d, v, w, d, a + h * y + d * z, x, -z, Effects.None);
-                AddFace(quads, m, mirrored, u + d + w, v, w, d, a, x, z, Effects.FlipVertically);
+                m = m * Matrix4x4.CreateTranslation(part[5], part[6] - 16, 0) * view;
+                Vector3 x = new Vector3(1 + 2 * grow / w, 0, 0);
+                Vector3 y = new Vector3(0, 1 + 2 * grow / h, 0);
+                Vector3 z = new Vector3(0, 0, 1 + 2 * grow / d);
+                Vector3 a = new Vector3(part[7] - grow, part[8] - grow, part[9] - grow);
+                AddFace(m, u + d, v + d, w, h, a + h * y, x, -y);
+                AddFace(m, u + 2 * d + w, v + d, w, h, a + w * x + h * y + d * z, -x, -y);
+                AddFace(m, u, v + d, d, h, a + h * y + d * z, -z, -y);
+                AddFace(m, u + d + w, v + d, d, h, a + w * x + h * y, z, -y);
+                AddFace(m, u + d, v, w, d, a + h * y + d * z, x, -z);
+                AddFace(m, u + d + w, v, w, d, a, x, z, Effects.FlipVertically);
             }
             quads.Sort((q1, q2) => q2.Item1.CompareTo(q1.Item1));
             foreach (var quad in quads)
                 using (var brush = new SolidBrush(quad.Item3))
                     g.FillPolygon(brush, quad.Item2);
+            if (ShowUsername && Username != null)
+            {
+                PointF top = Project(Vector3.Transform(new Vector3(0, 18, 0), view));
+                SizeF size = g.MeasureString(Username, Font);
+                var tag = new RectangleF(top.X - size.Width / 2 - 4, top.Y - size.Height - 4, size.Width + 8, size.Height + 4);
+                using (var brush = new SolidBrush(Color.FromArgb(128, 0, 0, 0)))
+                    g.FillRectangle(brush, tag);
+                g.DrawString(Username, Font, Brushes.White, tag.X + 4, tag.Y + 2);
+            }
         }
 
         /// <summary>
         /// Adds the texels of one face whose texture starts at (tu, tv), from the corner o along
-        /// the texel steps du (across) and dv (down), unless the face turns away from the eye.
+        /// the texel steps du (across) and dv (down), unless the face turns away from the eye; a
+        /// mirrored box turns its faces' winding, and with it their normals.
         /// </summary>
-        private void AddFace(List<Tuple<float, PointF[], Color>> quads, Matrix4x4 m, bool mirrored, int tu, int tv, int tw, int th, Vector3 o, Vector3 du, Vector3 dv, Effects effects)
+        private void AddFace(Matrix4x4 m, int tu, int tv, int tw, int th, Vector3 o, Vector3 du, Vector3 dv, Effects effects = Effects.None)
         {
             o = Vector3.Transform(o, m);
             du = Vector3.TransformNormal(du, m);
             dv = Vector3.TransformNormal(dv, m);
-            Vector3 normal = Vector3.Cross(du, dv) * (mirrored ? -1 : 1);
+            Vector3 normal = Vector3.Cross(du, dv) * Math.Sign(m.GetDeterminant());
             Vector3 eye = projection == ProjectionTypes.Perspective ? o + (tw * du + th * dv) / 2 + new Vector3(0, 0, CameraDistance) : Vector3.UnitZ;
             if (Vector3.Dot(normal, eye) >= 0)
                 return;
