@@ -24,7 +24,7 @@ namespace MinecraftSkinViewer
 				+ Strings.DevelopedBy + " " + Application.CompanyName + "\n"
 				+ (Strings.TranslatorName == "" ? "" : Strings.TranslatedBy + " " + Strings.TranslatorName + "\n")
 				+ "\n" + Strings.Description;
-			var close = new Button { Text = Strings.Close, DialogResult = DialogResult.OK, Location = new Point(320, 190), ForeColor = Color.Black, BackColor = SystemColors.Control };
+			var close = new Button { Text = Strings.Close, AutoSize = true, DialogResult = DialogResult.OK, Location = new Point(320, 190), ForeColor = Color.Black, BackColor = SystemColors.Control };
 			Controls.Add(new PictureBox { Image = Resources.Icon48, Bounds = new Rectangle(12, 12, 48, 48) });
 			Controls.Add(new Label { Text = text, Bounds = new Rectangle(72, 12, 336, 170), BackColor = Color.Transparent });
 			Controls.Add(close);
