@@ -152,14 +152,14 @@ namespace MinecraftSkinViewer
 					((ToolStripMenuItem)item).Checked = item.Tag.Equals(value);
 		}
 
-		public void SetPosition(Positions position)
+		private void SetPosition(Positions position)
 		{
 			View.Position = position;
 			Check(positionBar.Items, position);
 			Check(positionMenu.DropDownItems, position);
 		}
 
-		public void SetBackground(Backgrounds background)
+		private void SetBackground(Backgrounds background)
 		{
 			View.Background = background;
 			Check(backgroundBar.Items, background);
