@@ -80,7 +80,7 @@ namespace MinecraftSkinViewer
 		protected override void OnShown(EventArgs e)
 		{
 			base.OnShown(e);
-			foreach (Control panel in container.Controls)
+			foreach (ToolStripPanel panel in new[] { container.TopToolStripPanel, container.BottomToolStripPanel })
 				Arrange(panel);
 		}
 

@@ -43,10 +43,12 @@ namespace MinecraftSkinViewer.Tests
 		internal static int PixelAt(SkinView view, float x, float y, Bitmap image = null)
 		{
 			float scale = Math.Min(view.Width, view.Height) / 48f;
+			if (image != null)
+				return image.GetPixel((int)(view.Width / 2 + x * scale), (int)(view.Height / 2 - y * scale)).ToArgb();
 			using (var drawn = new Bitmap(view.Width, view.Height))
 			{
 				view.DrawToBitmap(drawn, new Rectangle(0, 0, view.Width, view.Height));
-				return (image ?? drawn).GetPixel((int)(view.Width / 2 + x * scale), (int)(view.Height / 2 - y * scale)).ToArgb();
+				return PixelAt(view, x, y, drawn);
 			}
 		}
 
