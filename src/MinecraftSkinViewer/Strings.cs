@@ -19,7 +19,7 @@ namespace MinecraftSkinViewer
 		private static string[,] stringMatrix =
 		{
 			{
-				"en", "pl", "nl", "no nb nn", "fr", "de", "da", "sv", "sl", "cs", "pt", "lt"
+				"en", "pl", "nl", "no nb nn", "fr", "de", "da", "sv", "sk", "cs", "pt", "lt"
 			},
 			{
 				"User skin", "Skórka użytkownika", "Gebruikers skin", "Skin til brukere", "Texture d'utilisateur", "Spielerskin", "Brugerns skin", "Användarskin", "Koža hráča", "Vzhled uživatele", "Skin do jogador", "Vartotojo odelė"

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Drawing.Drawing3D;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -229,6 +230,18 @@ namespace MinecraftSkinViewer.Tests
 			Assert.StartsWith(Strings.AboutTitle + "\n", about);
 			Assert.Contains(Strings.Version + " 1.0.0.0", about);
 			Assert.Contains(Strings.DevelopedBy + " Games graphics and media", about);
+		}
+
+		[Fact]
+		public void SlovakCultureGetsSlovakTexts()
+		{
+			CultureInfo ui = CultureInfo.CurrentUICulture;
+			CultureInfo.CurrentUICulture = new CultureInfo("sk-SK");
+			typeof(Strings).TypeInitializer.Invoke(null, null);
+			string text = Strings.UserSkin;
+			CultureInfo.CurrentUICulture = ui;
+			typeof(Strings).TypeInitializer.Invoke(null, null);
+			Assert.Equal("Koža hráča", text);
 		}
 	}
 }
